@@ -43,21 +43,15 @@ public class UIPlayTween : MonoBehaviour
 {
 	public void Play(bool forward)
 	{
+		TweenScale tween = GetComponent<TweenScale>();
 		if (forward)
 		{
 			gameObject.SetActive(true);
+			tween?.PlayForward();
 		}
-		TweenScale tween = GetComponent<TweenScale>();
-		if (tween != null && forward)
+		else
 		{
-			tween.PlayForward();
-		}
-		else if (tween != null)
-		{
-			tween.PlayReverse();
-		}
-		if (!forward)
-		{
+			tween?.PlayReverse();
 			gameObject.SetActive(false);
 		}
 	}

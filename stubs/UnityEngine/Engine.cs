@@ -160,13 +160,12 @@ namespace UnityEngine
 		static int steps;
 
 		/// <summary>
-		/// Drops the scene, its coroutines and the touches, before another scene is built.
+		/// Drops the scene and its coroutines, before another scene is built.
 		/// </summary>
 		public static void Clear()
 		{
 			objects.Clear();
 			routines.Clear();
-			Input.touches = new Touch[0];
 		}
 
 		/// <summary>
