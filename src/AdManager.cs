@@ -66,8 +66,9 @@ public class AdManager : MonoBehaviour {
 		AdColony.Ads.RequestInterstitialAd (adColony_ZoneID, null);
 
 		//AdMob
+		interstitial.Destroy ();
 		interstitial = new GoogleMobileAds.Api.InterstitialAd (adUnitId);
-		// A new AdMob interstitial object replaces the previous one on every reload.
+		// A new AdMob interstitial object replaces the previous one, destroyed, on every reload.
 		AdRequest request1 = new AdRequest.Builder ().TagForChildDirectedTreatment(true).Build();
 		interstitial.LoadAd (request1);
 	}

@@ -12,8 +12,10 @@ public class CollectObject : MonoBehaviour {
 	}
 
 	void LateUpdate () {
-		// Turns 100 degrees per second about its own up axis, independent of frame rate.
-		transform.Rotate (Vector3.up * Time.deltaTime * 100);
+		// Turns 100 degrees per second about its own up axis, independent of frame rate, when rotate is on.
+		if (rotate) {
+			transform.Rotate (Vector3.up * Time.deltaTime * 100);
+		}
 		
 	}
 

@@ -3,7 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// Runs the shot loop, level start and end, menus and the character shop. Progress lives in
-/// PlayerPrefs as "level-N" (best stars), "character-N" (owned flag), "playerID" and "total-coins".
+/// PlayerPrefs as "level-N" (best stars, saved from the first finish), "character-N" (owned flag),
+/// "playerID" and "total-coins".
 /// </summary>
 public class GameManager : MonoBehaviour {
 
@@ -60,8 +61,8 @@ public class GameManager : MonoBehaviour {
 			if (touch.phase == TouchPhase.Began) 
 			{
 				// Rotation restarts from the current follow angles on each new touch, so the
-				// camera does not jump.
-				rotX = sceneManager.BallFollowObject.transform.eulerAngles.x;
+				// camera does not jump. Pitch reads back as 0 to 360, so it is taken as -180 to 180.
+				rotX = Mathf.DeltaAngle (0, sceneManager.BallFollowObject.transform.eulerAngles.x);
 				rotY = sceneManager.BallFollowObject.transform.eulerAngles.y;
 			}
 			
@@ -460,6 +461,12 @@ public class GameManager : MonoBehaviour {
 				guiManager.EndLevelStar2.SetActive(true);
 				guiManager.EndLevelStar3.SetActive(true);
 			}
+			else if(starsCollected == 0)
+			{
+				guiManager.EndLevelStar1.SetActive(false);
+				guiManager.EndLevelStar2.SetActive(false);
+				guiManager.EndLevelStar3.SetActive(false);
+			}
 			
 			//Atualiza o bonus de estrelas, bonus de tiros totais e bonus total
 			guiManager.EndLevelBonusLabel.text = ("STARS BONUS (x" + starsCollected.ToString() + ")\nBALLS BONUS (x" + (LevelShootChances[levelID] - shootNumber) + ")");
@@ -474,7 +481,8 @@ public class GameManager : MonoBehaviour {
 			PlayerPrefs.SetInt ( "total-coins", coins );
 			
 			//Caso tenha mais estrelas que o total ele atualiza o level
-			if(PlayerPrefs.GetInt("level-" + levelID) < starsCollected)
+			// A first finish is saved even with no star, since a saved level unlocks the next one.
+			if(!PlayerPrefs.HasKey("level-" + levelID) || PlayerPrefs.GetInt("level-" + levelID) < starsCollected)
 			{
 				PlayerPrefs.SetInt("level-" + levelID, starsCollected);
 			}
@@ -577,7 +585,7 @@ public class GameManager : MonoBehaviour {
 	public void level1Start()
 	{
 		//Verifica se o level está liberado
-		if (PlayerPrefs.GetInt ("level-0") == 0)
+		if (!PlayerPrefs.HasKey ("level-0"))
 		{
 			return;
 		}
@@ -589,7 +597,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level2Start()
 	{
-		if (PlayerPrefs.GetInt ("level-1") == 0)
+		if (!PlayerPrefs.HasKey ("level-1"))
 		{
 			return;
 		}
@@ -601,7 +609,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level3Start()
 	{
-		if ( PlayerPrefs.GetInt("level-2") == 0 )
+		if ( !PlayerPrefs.HasKey("level-2") )
 		{
 			return;
 		}
@@ -613,7 +621,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level4Start()
 	{
-		if ( PlayerPrefs.GetInt("level-3") == 0 )
+		if ( !PlayerPrefs.HasKey("level-3") )
 		{
 			return;
 		}
@@ -625,7 +633,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level5Start()
 	{
-		if ( PlayerPrefs.GetInt("level-4") == 0 )
+		if ( !PlayerPrefs.HasKey("level-4") )
 		{
 			return;
 		}
@@ -637,7 +645,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level6Start()
 	{
-		if ( PlayerPrefs.GetInt("level-5") == 0 )
+		if ( !PlayerPrefs.HasKey("level-5") )
 		{
 			return;
 		}
@@ -649,7 +657,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level7Start()
 	{
-		if ( PlayerPrefs.GetInt("level-6") == 0 )
+		if ( !PlayerPrefs.HasKey("level-6") )
 		{
 			return;
 		}
@@ -661,7 +669,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level8Start()
 	{
-		if ( PlayerPrefs.GetInt("level-7") == 0 )
+		if ( !PlayerPrefs.HasKey("level-7") )
 		{
 			return;
 		}
@@ -673,7 +681,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level9Start()
 	{
-		if ( PlayerPrefs.GetInt("level-8") == 0 )
+		if ( !PlayerPrefs.HasKey("level-8") )
 		{
 			return;
 		}
@@ -685,7 +693,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level10Start()
 	{
-		if ( PlayerPrefs.GetInt("level-9") == 0 )
+		if ( !PlayerPrefs.HasKey("level-9") )
 		{
 			return;
 		}
@@ -697,7 +705,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level11Start()
 	{
-		if ( PlayerPrefs.GetInt("level-10") == 0 )
+		if ( !PlayerPrefs.HasKey("level-10") )
 		{
 			return;
 		}
@@ -709,7 +717,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level12Start()
 	{
-		if ( PlayerPrefs.GetInt("level-11") == 0 )
+		if ( !PlayerPrefs.HasKey("level-11") )
 		{
 			return;
 		}
@@ -721,7 +729,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level13Start()
 	{
-		if ( PlayerPrefs.GetInt("level-12") == 0 )
+		if ( !PlayerPrefs.HasKey("level-12") )
 		{
 			return;
 		}
@@ -733,7 +741,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level14Start()
 	{
-		if ( PlayerPrefs.GetInt("level-13") == 0 )
+		if ( !PlayerPrefs.HasKey("level-13") )
 		{
 			return;
 		}
@@ -745,7 +753,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level15Start()
 	{
-		if ( PlayerPrefs.GetInt("level-14") == 0 )
+		if ( !PlayerPrefs.HasKey("level-14") )
 		{
 			return;
 		}
@@ -757,7 +765,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level16Start()
 	{
-		if ( PlayerPrefs.GetInt("level-15") == 0 )
+		if ( !PlayerPrefs.HasKey("level-15") )
 		{
 			return;
 		}
@@ -769,7 +777,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level17Start()
 	{
-		if ( PlayerPrefs.GetInt("level-16") == 0 )
+		if ( !PlayerPrefs.HasKey("level-16") )
 		{
 			return;
 		}
@@ -781,7 +789,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level18Start()
 	{
-		if ( PlayerPrefs.GetInt("level-17") == 0 )
+		if ( !PlayerPrefs.HasKey("level-17") )
 		{
 			return;
 		}
@@ -793,7 +801,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void level19Start()
 	{
-		if ( PlayerPrefs.GetInt("level-18") == 0 )
+		if ( !PlayerPrefs.HasKey("level-18") )
 		{
 			return;
 		}
@@ -831,7 +839,7 @@ public class GameManager : MonoBehaviour {
 		for(int i = 0; i < guiManager.Star1Sprites.Length; i++)
 		{
 			//Verifica o lock dos levels
-			if(PlayerPrefs.GetInt("level-" + (i - 1).ToString()) == 0 && i > 0)
+			if(!PlayerPrefs.HasKey("level-" + (i - 1).ToString()) && i > 0)
 			{
 				guiManager.LockerSprites[i].enabled = true;
 			}

@@ -110,16 +110,17 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ALevelStaysLockedUntilTheOneBeforeHasAStar()
+	public void ALevelStaysLockedUntilTheOneBeforeIsFinishedEvenWithNoStar()
 	{
-		Launch();
-		Play("level2Start", "wait 1");
+		StartLevel0();
+		Play("level1Start", "wait 1");
 		Assert.False(Open(3));
-		Assert.Equal(0, game.levelID);
-		PlayerPrefs.SetInt("level-1", 1);
-		Play("level2Start");
+		Play("drag -450 0", "Shoot", "wait 1", "Shoot", "wait 6", "PlayButton", "wait 1");
+		Assert.Equal(new[] { false, false, true }, gui.LockerSprites.Take(3).Select(sprite => sprite.enabled));
+		Assert.False(gui.Star1Sprites[0].enabled);
+		Play("level1Start");
 		Assert.True(Open(3));
-		Assert.Equal(2, game.levelID);
+		Assert.Equal(1, game.levelID);
 	}
 
 	[Fact]
@@ -184,7 +185,10 @@ public class GameTests
 		StartLevel0();
 		Play("drag 450 300");
 		Assert.Equal(45, scene.BallFollowObject.transform.eulerAngles.y, 2);
-		Assert.Equal(-15, scene.BallFollowObject.transform.eulerAngles.x, 2);
+		Assert.Equal(345, scene.BallFollowObject.transform.eulerAngles.x, 2);
+		// A new drag goes on from the pitch that the last one left, read back as 345.
+		Play("drag 0 -30");
+		Assert.Equal(348, scene.BallFollowObject.transform.eulerAngles.x, 2);
 		Play("Shoot", "wait 1", "Shoot", "wait 1.7");
 		Vector3 direction = velocity.normalized;
 		Assert.Equal(direction.x, direction.z, 2);

@@ -59,10 +59,7 @@ namespace AdColony
 		None  = 0,
 		Badge = 1 << 0,
 		Sound = 1 << 1,
-		/// <summary>
-		/// Alert is 3, which equals Badge | Sound, not a separate bit.
-		/// </summary>
-		Alert = 3			
+		Alert = 1 << 2
 	}
 		
 	[Flags]

@@ -47,6 +47,11 @@ namespace GoogleMobileAds.Api
 				Console.WriteLine("ad: AdMob interstitial shown");
 			}
 		}
+
+		public void Destroy()
+		{
+			loaded = false;
+		}
 	}
 
 

@@ -115,6 +115,11 @@ namespace UnityEngine
 			return value;
 		}
 
+		public static bool HasKey(string key)
+		{
+			return Values.ContainsKey(key);
+		}
+
 		public static void SetInt(string key, int value)
 		{
 			Values[key] = value;

@@ -93,6 +93,14 @@ namespace UnityEngine
 		{
 			return Math.Min(Math.Max(value, min), max);
 		}
+
+		/// <summary>
+		/// The shortest turn from current to target, in -180..180 degrees.
+		/// </summary>
+		public static float DeltaAngle(float current, float target)
+		{
+			return ((target - current) % 360 + 540) % 360 - 180;
+		}
 	}
 
 
@@ -129,7 +137,7 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : N.Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		// Pitch x, yaw y and roll z in degrees, read back from the rotation.
+		// Pitch x, yaw y and roll z in degrees, read back from the rotation as 0 to 360, as Unity does.
 		public Vector3 eulerAngles
 		{
 			get
@@ -137,7 +145,8 @@ namespace UnityEngine
 				N.Quaternion turn = rotation;
 				N.Vector3 forward = N.Vector3.Transform(N.Vector3.UnitZ, turn);
 				float roll = (float)Math.Atan2(N.Vector3.Transform(N.Vector3.UnitX, turn).Y, N.Vector3.Transform(N.Vector3.UnitY, turn).Y);
-				return new Vector3((float)Math.Asin(Mathf.Clamp(-forward.Y, -1, 1)), (float)Math.Atan2(forward.X, forward.Z), roll) * Degrees;
+				Vector3 angles = new Vector3((float)Math.Asin(Mathf.Clamp(-forward.Y, -1, 1)), (float)Math.Atan2(forward.X, forward.Z), roll) * Degrees;
+				return new Vector3((angles.x + 360) % 360, (angles.y + 360) % 360, (angles.z + 360) % 360);
 			}
 			set { rotation = Euler(value); }
 		}
