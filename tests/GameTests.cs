@@ -115,6 +115,7 @@ public class GameTests
 		StartLevel0();
 		Play("level1Start", "wait 1");
 		Assert.False(Open(3));
+		Assert.Equal(0, game.levelID);
 		Play("drag -450 0", "Shoot", "wait 1", "Shoot", "wait 6", "PlayButton", "wait 1");
 		Assert.Equal(new[] { false, false, true }, gui.LockerSprites.Take(3).Select(sprite => sprite.enabled));
 		Assert.False(gui.Star1Sprites[0].enabled);
