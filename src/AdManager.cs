@@ -94,7 +94,7 @@ public class AdManager : MonoBehaviour {
 			lastShow = "UnityAds";
 			Advertisement.Show();
 		}
-		else if ((_ad != null))
+		else if (_ad != null)
 		{
 			lastShow = "AdColony";
 			AdColony.Ads.ShowAd(_ad);

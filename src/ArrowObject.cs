@@ -27,7 +27,7 @@ public class ArrowObject : MonoBehaviour {
 			StartCoroutine (Collect ());
 
 			//Instancia a particula
-			GameObject particle = Instantiate(ParticlePrefab) as GameObject;
+			GameObject particle = Instantiate(ParticlePrefab);
 
 			//Atualiza propriedades da bola
 			Rigidbody ballRigidbody = sceneManager.BallObject.GetComponent<Rigidbody> ();
