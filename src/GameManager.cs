@@ -140,10 +140,7 @@ public class GameManager : MonoBehaviour {
 
 		
 		//Faz que o observador da camera acompanhe a bola
-		float movimentoX = sceneManager.BallObject.transform.position.x;
-		float movimentoY = sceneManager.BallObject.transform.position.y;
-		float movimentoZ = sceneManager.BallObject.transform.position.z;
-		sceneManager.BallFollowObject.transform.position = Vector3.Lerp(sceneManager.BallFollowObject.transform.position, new Vector3(movimentoX, movimentoY, movimentoZ), 2.0F * Time.deltaTime);
+		sceneManager.BallFollowObject.transform.position = Vector3.Lerp(sceneManager.BallFollowObject.transform.position, sceneManager.BallObject.transform.position, 2.0F * Time.deltaTime);
 		
 		//Personagem sempre alinhado a bola
 		if(!justShoot)
