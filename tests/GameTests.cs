@@ -1,4 +1,4 @@
-// The game's jobs (../shared/JOBS.md) and the rules they rest on, played on the console host's scene
+// The game's jobs and the rules they rest on, played on the console host's scene
 // as a player would: taps by name, waits, drags. Each test starts from empty PlayerPrefs.
 using System;
 using System.Collections.Generic;
