@@ -68,7 +68,7 @@ public class AdManager : MonoBehaviour {
 		//AdMob
 		interstitial.Destroy ();
 		interstitial = new GoogleMobileAds.Api.InterstitialAd (adUnitId);
-		// A new AdMob interstitial object replaces the previous one, destroyed, on every reload.
+		// On every reload the previous AdMob interstitial is destroyed and a new one replaces it.
 		AdRequest request1 = new AdRequest.Builder ().TagForChildDirectedTreatment(true).Build();
 		interstitial.LoadAd (request1);
 	}
